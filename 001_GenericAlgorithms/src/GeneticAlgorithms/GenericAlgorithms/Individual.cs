@@ -1,0 +1,7 @@
+namespace GeneticAlgorithms
+{
+    public interface Individual
+    {
+        double GetFitness();
+    }
+}

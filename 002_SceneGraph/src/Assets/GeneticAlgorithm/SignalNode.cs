@@ -1,0 +1,7 @@
+namespace SilverlightEvolutionOfRayTrackingVehicle
+{
+	public interface SignalNode
+	{
+		double GetValue();
+	}
+}

@@ -1,0 +1,36 @@
+using System;
+using GeneticAlgorithms;
+
+namespace SilverlightEvolutionOfRayTrackingVehicle
+{
+	class WorldGAOperations : GeneticAlgorithmOperations<World>
+	{
+		public override World CreateAtRandom(Random random)
+		{
+			World w = new World()
+			{
+				Genome = new Genome(random)
+			};
+			return w;
+		}
+
+		public override World Copy(World selected)
+		{
+			World w = new World()
+			{
+				Genome = selected.Genome.Copy()
+			};
+			return w;
+		}
+
+		public override void Crossover(World a, World b, Random random)
+		{
+			Genome.Crossover(a.Genome, b.Genome, random);
+		}
+
+		public override void Mutate(World individual, Random random, double rate)
+		{
+			individual.Genome.Mutate(random, rate);
+		}
+	}
+}
