@@ -65,11 +65,11 @@ namespace GeneticAlgorithms
                 Operations.Crossover(Individuals[i], Individuals[i + 1], random);
             }
         }
-        public void NextGeneration(double crossovereRate, double mutateRAte)
+        public void NextGeneration(double crossoverRate, double mutationRate)
         {
             Select();
-            Cross(crossovereRate);
-            Mutate(mutateRAte);
+            Cross(crossoverRate);
+            Mutate(mutationRate);
         }
     }
 }
