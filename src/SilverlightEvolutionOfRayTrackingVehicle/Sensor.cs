@@ -29,7 +29,7 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 		public double GetValue()
 		{
 			Vector2D lightVec = Light.Position - Position;
-			double value = Vector2D.Multiply(Vector2D.Normalize(lightVec), Direction);
+			double value = Vector2D.Dot(Vector2D.Normalize(lightVec), Direction);
 			if (value < 0) return 0;
 			return Math.Min(value * Light.Quantity * Size / ((Position - Light.Position).Length() * 2 * Math.PI), Light.Quantity);
 		}

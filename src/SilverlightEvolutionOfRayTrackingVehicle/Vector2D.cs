@@ -13,7 +13,7 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 			this.Y = y;
 		}
 
-		public static double Multiply(Vector2D v1, Vector2D v2)
+		public static double Dot(Vector2D v1, Vector2D v2)
 		{
 			return v1.X * v2.X + v1.Y * v2.Y;
 		}
@@ -71,7 +71,7 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 
 		public double Length()
 		{
-			return Math.Sqrt(Vector2D.Multiply(this, this));
+			return Math.Sqrt(Vector2D.Dot(this, this));
 		}
 
 		public static Vector2D Normalize(Vector2D vector2D)
