@@ -27,20 +27,20 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 			sensors.Add(createSensor(135));
 			sensors.Add(createSensor(-135));
 
-			Neuron n1 = new Neuron();
+			Neuron leftNeuron = new Neuron();
 			for (int i = 0; i < this.Genome.LeftWeights.Length; i++)
 			{
-				n1.From.Add(new Connection() { Source = sensors[i], Weight = this.Genome.LeftWeights[i] });
+				leftNeuron.From.Add(new Connection() { Source = sensors[i], Weight = this.Genome.LeftWeights[i] });
 			}
 
-			Neuron n2 = new Neuron();
+			Neuron rightNeuron = new Neuron();
 			for (int i = 0; i < this.Genome.RightWeights.Length; i++)
 			{
-				n2.From.Add(new Connection() { Source = sensors[i], Weight = this.Genome.RightWeights[i] });
+				rightNeuron.From.Add(new Connection() { Source = sensors[i], Weight = this.Genome.RightWeights[i] });
 			}
 
-			Vehicle.LeftWheelInput = n1;
-			Vehicle.RightWheelInput = n2;
+			Vehicle.LeftWheelInput = leftNeuron;
+			Vehicle.RightWheelInput = rightNeuron;
 
 			foreach (LightSensor sensor in sensors)
 			{
