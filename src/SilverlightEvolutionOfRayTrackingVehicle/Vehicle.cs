@@ -29,10 +29,8 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 
 		public void Update()
 		{
-			double leftValue = between(LeftWheelInput.GetValue(), -1, 1);
-			double rightValue = between(RightWheelInput.GetValue(), -1, 1);
-			double leftWheelSpeed = leftValue * 1;
-			double rightWheelSpeed = rightValue * 1;
+			double leftWheelSpeed = between(LeftWheelInput.GetValue(), -1, 1);
+			double rightWheelSpeed = between(RightWheelInput.GetValue(), -1, 1);
 			Rotation += MathHelper.ToDegree(Math.Atan((leftWheelSpeed - rightWheelSpeed) / (2 * Radius)));
 			LookDirection = new Vector2D(0, 1).Rotate(Rotation);
 			Position += LookDirection * (leftWheelSpeed + rightWheelSpeed) / 2;

@@ -7,20 +7,18 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 	{
 		public override World CreateAtRandom(Random random)
 		{
-			World w = new World()
+			return new World()
 			{
 				Genome = new Genome(random)
 			};
-			return w;
 		}
 
 		public override World Copy(World selected)
 		{
-			World w = new World()
+			return new World()
 			{
 				Genome = selected.Genome.Copy()
 			};
-			return w;
 		}
 
 		public override void Crossover(World a, World b, Random random)
