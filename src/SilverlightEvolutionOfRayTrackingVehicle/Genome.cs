@@ -22,8 +22,8 @@ namespace SilverlightEvolutionOfRayTrackingVehicle
 		{
 			return new Genome()
 			{
-				LeftWeights = Enumerable.Range(0, LeftWeights.Length).Select(n => LeftWeights[n]).ToArray(),
-				RightWeights = Enumerable.Range(0, RightWeights.Length).Select(n => RightWeights[n]).ToArray(),
+				LeftWeights = LeftWeights.ToArray(),
+				RightWeights = RightWeights.ToArray(),
 			};
 		}
 
